@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GVAllPluginsDonotDestroy : MonoBehaviour
+{
+	void Start ()
+	{
+		DontDestroyOnLoad (this.gameObject);
+	}
+}
