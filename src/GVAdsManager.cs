@@ -110,6 +110,8 @@ public class GVAdsManager : MonoBehaviour
 		MoPubAndroid.LoadBannerPluginsForAdUnits(_bannerAdUnits);
 		MoPubAndroid.LoadInterstitialPluginsForAdUnits(_interstitialAdUnits);
 		MoPubAndroid.LoadRewardedVideoPluginsForAdUnits(_rewardedVideoAdUnits);
+		foreach (string id in _interstitialAdUnits) interstitialAdAvailableInfo[id] = true;
+		foreach (string id in _rewardedVideoAdUnits) rewardedVideoAvailableInfo[id] = true;
 
 		yield return new WaitForSeconds(1);
 		if (checkInappNoAds() && showBannerAd && _bannerAdUnits.Length > 0)

@@ -249,6 +249,7 @@ public class GameManager : MonoBehaviour {
 		Destroy (activeVehical.gameObject);
 		sharedContent.gameplayUI.gameplayPanel.SetActive (false);
 		sharedContent.mainMenu.gameObject.SetActive (true);
+		sharedContent.mainMenu.zRefresh ();
 		timeProgressScript.gameObject.SetActive (false);
 		timerScript.stopTimer ();
 		timerScript.unsetReverseCounter ();

@@ -138,7 +138,8 @@ public class IN_APP_GameCont : MonoBehaviour
         GVAnalyticsManager.instance.LogEvent(GVAnalyticsManager.GVAnalyticsEvent.WatchVideoEarnCoins);
         GVAdsManager.instance.ShowRewardedVideo((network, callback) =>
         {
-            giveReward_ofVideo();
+            if (network == "incentivized_result_complete")
+                giveReward_ofVideo();
         });
 
 
@@ -147,7 +148,7 @@ public class IN_APP_GameCont : MonoBehaviour
 
     public void giveReward_ofVideo()
     {
-        cashBundlesManager.addCash(cashBundlesManager.getCash() + 100);
+        cashBundlesManager.addCash(100);
         allRefreshes();
 
     }

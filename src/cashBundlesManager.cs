@@ -18,11 +18,11 @@ public class cashBundlesManager : MonoBehaviour {
     public static cashBundlesManager instance;
 
 
-    public static string CASH_STR = "PlayerCash";//PlayerCash
+    public static string CASH_STR = Constants.TOTAL_CASH;
     public GameObject canvasGameobject;
     public IN_APP_GameCont InAppScript;
     public int[] cashRewards_Videos= { 100, 1000 };
-    public string CASH_STR_ASSIGN = "PlayerCash";
+    public string CASH_STR_ASSIGN = Constants.TOTAL_CASH;
 
 
     void Awake()
@@ -42,7 +42,7 @@ public class cashBundlesManager : MonoBehaviour {
 
     void Start () {
         // The static key changes only here, so calls made before Start read and write under
-        // "PlayerCash".
+        // Constants.TOTAL_CASH.
         CASH_STR = CASH_STR_ASSIGN;
     }
 
