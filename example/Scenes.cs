@@ -19,8 +19,8 @@ public static class Scenes {
 		plugins.AddComponent<GVAllPluginsDonotDestroy> ();
 		GVAdsManager ads = obj ("Ads", plugins).AddComponent<GVAdsManager> ();
 		ads._bannerAdUnits = new string[] { "banner_unit" };
-		ads._interstitialAdUnits = new string[] { "interstitial_unit" };
-		ads._rewardedVideoAdUnits = new string[] { "rewarded_unit" };
+		ads._interstitialAdUnits = new string[] { "interstitial_unit", "interstitial_unit_2" };
+		ads._rewardedVideoAdUnits = new string[] { "rewarded_unit", "rewarded_unit_2" };
 		obj ("Analytics", plugins).AddComponent<GVAnalyticsManager> ();
 		obj ("OneSignal", plugins).AddComponent<OneSignalInitialize> ();
 

@@ -146,9 +146,8 @@ public class GTSoundManager : MonoBehaviour
 
     public void resumeBGMusic()
     {
-        // Unlike PlayMusic, a missing MUSIC setting defaults to 0 here, so music resumes only when
-        // it was explicitly saved as 1.
-        if (PlayerPrefs.GetInt(Constants.MUSIC, 0) == 1)
+        // As in PlayMusic, a missing MUSIC setting counts as on.
+        if (PlayerPrefs.GetInt(Constants.MUSIC, 1) == 1)
         {
             audioSourceBG.Play();
         }

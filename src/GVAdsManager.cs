@@ -59,6 +59,13 @@ public class GVAdsManager : MonoBehaviour
 	private InterstitialCallBack tmpOnInterstitialCallBack;
 	public static event InterstitialCallBack onInterstitialCallback;
 
+	//audio's pause state before an ad paused it, given back when the ad ends
+	private bool wasAudioPaused;
+
+	//set by a show request: only the first of its ad units to load is shown
+	private bool interstitialRequested;
+	private bool rewardedRequested;
+
 	private Dictionary<string, bool> rewardedVideoAvailableInfo = new Dictionary<string, bool>();
 	private Dictionary<string, bool> interstitialAdAvailableInfo = new Dictionary<string, bool>();
 
@@ -258,6 +265,8 @@ public class GVAdsManager : MonoBehaviour
 	{
 		if (checkInappNoAds() && checkAndLogError())
 		{
+			tmpOnInterstitialCallBack = null;
+			interstitialRequested = true;
 				for (int i = 0; i < _interstitialAdUnits.Length; i++)
 				{
 					MoPubAndroid.RequestInterstitialAd(_interstitialAdUnits[i], string.Empty, string.Empty);
@@ -274,6 +283,7 @@ public class GVAdsManager : MonoBehaviour
 		if (checkInappNoAds() && checkAndLogError())
 		{
 			tmpOnInterstitialCallBack = onInterstitialCallback;
+			interstitialRequested = true;
 				for (int i = 0; i < _interstitialAdUnits.Length; i++)
 				{
 					MoPubAndroid.RequestInterstitialAd(_interstitialAdUnits[i], string.Empty, string.Empty);
@@ -331,6 +341,7 @@ public class GVAdsManager : MonoBehaviour
 		if (checkAndLogError())
 		{
 			tmpOnRewardedComplete = rewardedcallback;
+			rewardedRequested = true;
 				for (int i = 0; i < _rewardedVideoAdUnits.Length; i++)
 				{
 					MoPubAndroid.RequestRewardedVideo(_rewardedVideoAdUnits[i], null, null, null);
@@ -414,6 +425,7 @@ public class GVAdsManager : MonoBehaviour
 
 	public void OnInterstitialShownEvent(string adUnitId)
 	{
+		wasAudioPaused = AudioListener.pause;
 		AudioListener.pause = true;
 		if (tmpOnInterstitialCallBack != null)
 		{
@@ -423,7 +435,7 @@ public class GVAdsManager : MonoBehaviour
 	
 	public void OnInterstitialDismissedEvent(string adUnitId)
 	{
-		AudioListener.pause = false;
+		AudioListener.pause = wasAudioPaused;
 		if (tmpOnInterstitialCallBack != null)
 		{
 			tmpOnInterstitialCallBack.Invoke("hide", "GV_mopub_interstitialdismissed");
@@ -432,7 +444,11 @@ public class GVAdsManager : MonoBehaviour
 
 	public void OnInterstitialLoadedEvent(string adUnitId)
 	{
-		MoPubAndroid.ShowInterstitialAd(adUnitId);
+		if (interstitialRequested)
+		{
+			interstitialRequested = false;
+			MoPubAndroid.ShowInterstitialAd(adUnitId);
+		}
 	}
 	
 	public void OnInterstitialFailedEvent(string adUnitId, string error)
@@ -445,6 +461,7 @@ public class GVAdsManager : MonoBehaviour
 
 	public void OnRewardedVideoShownEvent(string adUnitId)
 	{
+		wasAudioPaused = AudioListener.pause;
 		AudioListener.pause = true;
 		if (tmpOnRewardedComplete != null)
 		{
@@ -454,7 +471,7 @@ public class GVAdsManager : MonoBehaviour
 
 	public void OnRewardedVideoReceivedRewardEvent(string arg1, string arg2, float arg3)
 	{
-		AudioListener.pause = false;
+		AudioListener.pause = wasAudioPaused;
 		if (tmpOnRewardedComplete != null)
 		{
 			tmpOnRewardedComplete.Invoke("incentivized_result_complete", "GV_mopub_rewardedReceiveReward");
@@ -463,7 +480,7 @@ public class GVAdsManager : MonoBehaviour
 
 	public void OnRewardedVideoClosedEvent(string adUnitId)
 	{
-		AudioListener.pause = false;
+		AudioListener.pause = wasAudioPaused;
 		if (tmpOnRewardedComplete != null)
 		{
 			tmpOnRewardedComplete.Invoke("incentivized_video_close", "GV_mopub_rewardedclose");
@@ -472,7 +489,11 @@ public class GVAdsManager : MonoBehaviour
 	
 	public void OnRewardedVideoLoadedEvent(string adUnitId)
 	{
-		MoPubAndroid.ShowRewardedVideo(adUnitId);
+		if (rewardedRequested)
+		{
+			rewardedRequested = false;
+			MoPubAndroid.ShowRewardedVideo(adUnitId);
+		}
 	}
 
 	public void OnRewardedVideoFailedEvent(string adUnitId, string error)

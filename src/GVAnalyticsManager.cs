@@ -39,7 +39,7 @@ public class GVAnalyticsManager : MonoBehaviour
     }
 
     public static GVAnalyticsManager instance = new GVAnalyticsManager();
-    private bool isFromAwake;
+    private static bool isFromAwake;
 
     [SerializeField]
     [Header("Flurry Settings")]
@@ -57,6 +57,7 @@ public class GVAnalyticsManager : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            return;
         }
 
         IAnalytics analytics = MonoSingleton<Flurry>.Instance;

@@ -99,9 +99,8 @@ public class GameManager : MonoBehaviour {
 		sharedContent.gameplayUI.lvlFailBestText.GetComponent<Text> ().text = timerScript.getFormatedTime (PlayerPrefs.GetInt (Constants.BEST_TIME + PlayerPrefs.GetInt (Constants.SELECTED_MODE, 0) + PlayerPrefs.GetInt (Constants.SELECTED_TRACK, 0), 0));
 		sharedContent.gameplayUI.trackFailPanel.SetActive (true);
 		timerScript.unsetReverseCounter ();
-		if (PlayerPrefs.GetInt (Constants.RATEUS_COUNT, 1) % 2 == 1) {
-			GVAdsManager.instance.showChartboostInterstitial (GVAdsManager.GVCBLocation.LevelFail);
-		} else {
+		// With the counter odd, gameoverCommon shows the Chartboost interstitial.
+		if (PlayerPrefs.GetInt (Constants.RATEUS_COUNT, 1) % 2 == 0) {
 			GVAdsManager.instance.ShowInterstitial ();
 		}
 		gameoverCommon ();
@@ -233,6 +232,8 @@ public class GameManager : MonoBehaviour {
 		sharedContent.gameplayUI.trackCompletePanel.SetActive (false);
 		sharedContent.gameplayUI.trackFailPanel.SetActive (false);
 		sharedContent.gameplayUI.watchVideoPanel.SetActive (false);
+		// Stops a countdown still running, so it cannot start the new run early.
+		StopAllCoroutines ();
 		Destroy (activeVehical.gameObject);
 		startGame();
 	}
@@ -246,6 +247,7 @@ public class GameManager : MonoBehaviour {
 		sharedContent.gameplayUI.trackCompletePanel.SetActive (false);
 		sharedContent.gameplayUI.trackFailPanel.SetActive (false);
 		sharedContent.gameplayUI.watchVideoPanel.SetActive (false);
+		StopAllCoroutines ();
 		Destroy (activeVehical.gameObject);
 		sharedContent.gameplayUI.gameplayPanel.SetActive (false);
 		sharedContent.mainMenu.gameObject.SetActive (true);
@@ -270,9 +272,10 @@ public class GameManager : MonoBehaviour {
 			sharedContent.gameplayUI.trackCompleteRewardText.GetComponent<Text>().text = rewardOnChallangeMode+"";
 		}
 		sharedContent.gameplayUI.totalCoinsText.GetComponent<Text> ().text = PlayerPrefs.GetInt (Constants.TOTAL_CASH, 0) + "";
-		// With no saved best the default of 500 seconds makes the first finish under that record
-		// itself, stored as whole seconds.
-		if (timerScript.getCurrentTime () < PlayerPrefs.GetInt (Constants.BEST_TIME + PlayerPrefs.GetInt (Constants.SELECTED_MODE, 0) + PlayerPrefs.GetInt (Constants.SELECTED_TRACK, 0), 500)) {
+		// In challenge mode the timer counts down, so more time left is better. With no saved best
+		// the default of 500 seconds (0 in challenge mode) makes the first finish the record itself,
+		// stored as whole seconds.
+		if (PlayerPrefs.GetInt (Constants.SELECTED_MODE, 0) == 1 ? timerScript.getCurrentTime () > PlayerPrefs.GetInt (Constants.BEST_TIME + PlayerPrefs.GetInt (Constants.SELECTED_MODE, 0) + PlayerPrefs.GetInt (Constants.SELECTED_TRACK, 0), 0) : timerScript.getCurrentTime () < PlayerPrefs.GetInt (Constants.BEST_TIME + PlayerPrefs.GetInt (Constants.SELECTED_MODE, 0) + PlayerPrefs.GetInt (Constants.SELECTED_TRACK, 0), 500)) {
 			PlayerPrefs.SetInt (Constants.BEST_TIME + PlayerPrefs.GetInt (Constants.SELECTED_MODE, 0) + PlayerPrefs.GetInt (Constants.SELECTED_TRACK, 0), (int)timerScript.getCurrentTime ());
 			sharedContent.gameplayUI.lvlCmpCurrentText.GetComponent<Text> ().text = timerScript.getFormatedTime (PlayerPrefs.GetInt (Constants.BEST_TIME + PlayerPrefs.GetInt (Constants.SELECTED_MODE, 0) + PlayerPrefs.GetInt (Constants.SELECTED_TRACK, 0), 0));
 		} else {

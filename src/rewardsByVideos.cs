@@ -73,7 +73,7 @@ public class rewardsByVideos : MonoBehaviour
 
 
             resumeFromVideo(i);
-            
+            return;
         }
 
 

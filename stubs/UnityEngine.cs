@@ -229,6 +229,8 @@ namespace UnityEngine {
 			return c;
 		}
 
+		public void StopAllCoroutines () { Engine.routines.RemoveAll (r => r.owner == this); }
+
 		public static void print (object message) { Debug.Log (message); }
 	}
 

@@ -61,6 +61,9 @@ public class MenuTests : GameTest {
 		Assert.True (AudioListener.pause);
 		Assert.Equal (0, PlayerPrefs.GetInt (Constants.MUSIC, 1));
 		Assert.DoesNotContain ("sound: normalClick", log);
+		tap ("MainMenu openSettings");
+		Assert.Contains ("interstitial_unit shown", log);
+		Assert.True (AudioListener.pause);
 		tap ("MainMenu musicBtnClick");
 		Assert.Equal ("musicOn", icon ("MusicIcon"));
 		Assert.False (AudioListener.pause);
@@ -114,6 +117,7 @@ public class MenuTests : GameTest {
 		Assert.Contains ("banner banner_unit destroyed", log);
 		Assert.Contains ("Ad-Show", log);
 		Assert.Contains ("Ad-Hide", log);
+		Assert.Equal (2, System.Text.RegularExpressions.Regex.Matches (log, "interstitial interstitial_unit(_2)? shown").Count);
 		Assert.Contains ("Chartboost: interstitial shown at Play Button", log);
 		Assert.Equal ("Total Coins: 100", text ("Coins"));
 		Assert.EndsWith ("Flurry: play-btn-click", log.TrimEnd ());

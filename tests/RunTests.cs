@@ -130,20 +130,31 @@ public class RunTests : GameTest {
 		Assert.Contains ("MoPub: interstitial interstitial_unit shown", log);
 	}
 
-	[Fact]
-	public void theBestTimeIsKeptPerModeAndTrack () {
-		startRun (0);
+	/// <summary>
+	/// A run finished 5 s after the countdown, then a restarted one finished after 8 s.
+	/// </summary>
+	static void finishTwice (int mode) {
+		startRun (mode);
 		wait (5);
 		tap ("touch Finish");
 		tap ("Restart Press");
 		wait (3);
 		wait (8);
 		tap ("touch Finish");
+	}
+
+	[Fact]
+	public void theBestTimeIsKeptPerModeAndTrack () {
+		finishTwice (0);
 		Assert.Equal ("00:08", text ("CurrentTime"));
 		Assert.Equal ("00:05", text ("BestTime"));
 		Assert.Equal (5, PlayerPrefs.GetInt (Constants.BEST_TIME + "00"));
 		Assert.False (PlayerPrefs.HasKey (Constants.BEST_TIME + "01"));
 		Assert.False (PlayerPrefs.HasKey (Constants.BEST_TIME + "10"));
+		tap ("Home Press");
+		finishTwice (1);
+		Assert.Equal ("02:21", text ("CurrentTime"));
+		Assert.Equal ("02:24", text ("BestTime"));
 	}
 
 	[Fact]
@@ -193,7 +204,12 @@ public class RunTests : GameTest {
 		tap ("Restart Press");
 		Assert.False (visible ("PausePanel"));
 		Assert.Equal ("3", text ("StartCounter"));
-		wait (3);
+		wait (1.5f);
+		tap ("PauseBtn Press");
+		tap ("Restart Press");
+		wait (2.5f);
+		Assert.False (visible ("Timer"));
+		wait (0.5f);
 		Assert.Equal ("00:00", text ("Time"));
 		Assert.Single (Engine.roots, go => go.name == "Bus(Clone)");
 	}
